@@ -123,7 +123,7 @@ namespace PABCSystem
 	/// </summary>
 	public sealed class TypedSet : System.Collections.IEnumerable
 	{
-		internal  System.Collections.Hashtable ht;
+		internal  System.Collections.Hashtable ht = new System.Collections.Hashtable();
 		
 		internal  object low_bound;
 		
@@ -534,6 +534,16 @@ namespace PABCSystem
 	}
 	
 	/// <summary>
+	/// The console input that PABCSystem.CurrentIOSystem reads through.
+	/// </summary>
+	public interface IOSystem
+	{
+		int peek();
+		
+		char read_symbol();
+	}
+	
+	/// <summary>
 	/// Console input with one character of lookahead. The console is allocated on first use.
 	/// </summary>
 	public class IOStandardSystem : IOSystem
@@ -787,6 +797,13 @@ namespace PABCSystem
 
 namespace SyntaxLexicalAnalyzers
 {
+	public enum TLexemeType
+	{
+		ltLeftBracket, ltRightBracket, ltAsterisk, ltPlus, ltMinus, ltSlash,
+		ltLessOrEqual, ltNotEqual, ltLess, ltEqual, ltGreaterOrEqual, ltGreater, ltCaret,
+		ltNumber, ltOr, ltXor, ltDiv, ltMod, ltAnd, ltNot, ltBinNot, ltIdentifier, ltEnd
+	}
+	
 	public struct TLexeme
 	{
 		public TLexemeType LexemeType;
@@ -929,7 +946,7 @@ namespace SyntaxLexicalAnalyzers
 					Result =  (uint) (byte) (PABCSystem.PABCSystem.Trunc(Factor())==0 ? 1 : 0);
 					break;
 
-				case TLexemeType.ltBitNot: 
+				case TLexemeType.ltBinNot: 
 					Lexemes.Dequeue();
 					Result =  ~PABCSystem.PABCSystem.Trunc(Factor());
 					break;
@@ -958,7 +975,7 @@ namespace SyntaxLexicalAnalyzers
 			{
 					switch (Lexemes.Dequeue().LexemeType)
 					{
-						case TLexemeType.ltStar: 
+						case TLexemeType.ltAsterisk: 
 							Result = Result * this.Factor();
 							break;
 						
@@ -972,7 +989,7 @@ namespace SyntaxLexicalAnalyzers
 							Result = PABCSystem.PABCSystem.Trunc(Result) / PABCSystem.PABCSystem.Trunc(Factor());
 							break;
 						
-						case TLexemeType.ltMOD: 
+						case TLexemeType.ltMod: 
 							Result = PABCSystem.PABCSystem.Trunc(Result) % PABCSystem.PABCSystem.Trunc(Factor());
 							break;
 						
@@ -1037,10 +1054,10 @@ namespace SyntaxLexicalAnalyzers
 						case TLexemeType.ltGreater : 
 							Result =  (uint) (byte) (Result > this.MathExpr() ? 1 : 0);
 							break;
-						case TLexemeType.ltLessEqual : 
+						case TLexemeType.ltLessOrEqual : 
 							Result =  (uint) (byte) (!(Result > this.MathExpr()) ? 1 : 0);
 							break;
-						case TLexemeType.ltGreaterEqual : 
+						case TLexemeType.ltGreaterOrEqual : 
 							Result =  (uint) (byte) (!(Result < this.MathExpr()) ? 1 : 0);
 							break;
 						case TLexemeType.ltNotEqual : 
@@ -1056,7 +1073,7 @@ namespace SyntaxLexicalAnalyzers
 		{
 			double res;
 			TLexicalAnalyzer te = new TLexicalAnalyzer();
-			te.am();
+			te._ctor();
 			
 			// The caller's dictionary is held by reference, not copied.
 			this.Indentifiers = InputIndentifiers;

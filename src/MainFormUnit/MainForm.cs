@@ -102,12 +102,12 @@ namespace MainFormUnit
             // This sample row supplies the variable used in the default expression.
             MainFormUnit_implementation______.MainFormUnit_implementation______.Identifiers.Rows.Add("Перем", 8);
             this.dataGridView1.DataSource = MainFormUnit_implementation______.MainFormUnit_implementation______.Identifiers;
-            MainFormUnit_implementation______.MainFormUnit_implementation______.DecimalSeparator = Analyzers.Analyzers.GetDecimalSeparator();
+            MainFormUnit_implementation______.MainFormUnit_implementation______.DecimalSeparator = SyntaxLexicalAnalyzers.SyntaxLexicalAnalyzers.GetDecimalSeparator();
         }
         internal void button1_Click(object sender, EventArgs e)
         {
             SyntaxLexicalAnalyzers.TSyntaxAnalyzer Analyzer = default(SyntaxLexicalAnalyzers.TSyntaxAnalyzer);
-            Analyzer._ctor();
+            Analyzer.InitFields();
 
             try
             {

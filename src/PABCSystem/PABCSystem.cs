@@ -22,7 +22,7 @@ namespace PABCSystem
         public static Diapason CreateDiapason(int low, int high)
         {
             var diap = new Diapason();
-            diap._ctor();
+            diap.InitFields();
             diap.low = low; diap.high = high;
             return diap;
         }
@@ -31,7 +31,7 @@ namespace PABCSystem
         public static Diapason CreateObjDiapason(object low, object high)
         {
             var diap = new Diapason();
-            diap._ctor();
+            diap.InitFields();
             diap.clow = low; diap.chigh = high;
             return diap;
         }

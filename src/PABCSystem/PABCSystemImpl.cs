@@ -183,6 +183,11 @@ namespace PABCSystem
             return obj;
         }
 
+        public static unsafe string PointerToString(void* p)
+        {
+            return new IntPtr(p).ToString("X");
+        }
+
         public static string _ObjectToString(object o)
         {
             string obj = "";

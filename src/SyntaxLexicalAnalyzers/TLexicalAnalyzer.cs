@@ -97,7 +97,7 @@ namespace SyntaxLexicalAnalyzers
         internal void PutLexeme(TLexemeType LexemeType, int Pos, string Lexeme)
         {
             TLexeme Lex = default(TLexeme);
-            Lex._ctor();
+            Lex.InitFields();
             // Добавляет лексему в очередь
             Lex.LexemeType = LexemeType;
             Lex.Pos = Pos;
