@@ -39,6 +39,10 @@ public class RuntimeTests
         Assert.True(CompareSetEquals(CreateSet(2, 1), s12));
         Assert.True(CompareSetInEquals(s12, s23));
         Assert.Equal("[2,3]", ClipSetFunc(CreateSet(1, 2, 3, 4), 2, 3).ToString());
+        TypedSet words = CreateSet();
+        words.len = 2;
+        words.AssignSetFrom(CreateSet("abc", "abd", "x"));
+        Assert.Equal("[ab,x]", words.ToString());
     }
 
     [Fact]

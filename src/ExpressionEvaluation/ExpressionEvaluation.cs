@@ -352,16 +352,16 @@ namespace PABCSystem
 			{
 				string s = ob.ToString();
 				
-				// Keys are cut to at most len characters. Hashtable.Add throws ArgumentException
-				// if two keys cut to the same string, e.g. "abc" and "abd" with len 2.
+				// Keys are cut to at most len characters. Keys that cut to the same string, e.g.
+				// "abc" and "abd" with len 2, become one element.
 				if (s.Length > len)
 				{
 					string ss = s.Substring(0, len);
-					h.Add(ss, ss);
+					h[ss] = ss;
 				}
 				else
 				{
-					h.Add(s, s);
+					h[s] = s;
 				}
 			}
 			ht = h;
