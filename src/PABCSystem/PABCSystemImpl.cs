@@ -15,16 +15,12 @@ namespace PABCSystem
         /// </summary>
         public static string LowerCase(string s)
         {
-            string obj = "";
-            obj = s.ToLower();
-            return obj;
+            return s.ToLower();
         }
 
         public static string IntToStr(int a)
         {
-            string obj = "";
-            obj = a.ToString();
-            return obj;
+            return a.ToString();
         }
 
         /// <summary>
@@ -32,8 +28,7 @@ namespace PABCSystem
         /// </summary>
         public static double StrToFloat(string s)
         {
-            double obj = (double)Convert.ToDouble((string)s, (IFormatProvider)PABCSystem_implementation______.PABCSystem_implementation______.nfi);
-            return obj;
+            return Convert.ToDouble(s, PABCSystem_implementation______.PABCSystem_implementation______.nfi);
         }
 
         /// <summary>
@@ -42,20 +37,17 @@ namespace PABCSystem
         /// </summary>
         public static int Trunc(double x)
         {
-            int obj = (int)Convert.ToInt32((double)Math.Truncate((double)x));
-            return obj;
+            return Convert.ToInt32(Math.Truncate(x));
         }
 
         public static double Power(double x, double y)
         {
-            double obj = (double)Math.Pow((double)x, (double)y);
-            return obj;
+            return Math.Pow(x, y);
         }
 
         public static double Abs(double x)
         {
-            double obj = (double)Math.Abs((double)x);
-            return obj;
+            return Math.Abs(x);
         }
 
         /// <summary>
@@ -64,7 +56,7 @@ namespace PABCSystem
         public static int Length(string s)
         {
             int obj;
-            if (s != (string)null)
+            if (s != null)
             {
                 obj = s.Length;
             }
@@ -77,8 +69,7 @@ namespace PABCSystem
 
         public static char UpCase(char ch)
         {
-            char obj = (char)Char.ToUpper((char)ch);
-            return obj;
+            return Char.ToUpper(ch);
         }
 
         /// <summary>
@@ -88,7 +79,7 @@ namespace PABCSystem
         /// </summary>
         public static string Copy(string s, int index, int count)
         {
-            string CS__t0 = "";
+            string res = "";
             if ((index < 1))
             {
                 index = 1;
@@ -96,7 +87,7 @@ namespace PABCSystem
 
             if (((index > s.Length) || (count <= 0)))
             {
-                CS__t0 = "";
+                res = "";
             }
 
             else
@@ -106,17 +97,15 @@ namespace PABCSystem
                     count = (s.Length - index) + 1;
                 }
 
-                CS__t0 = s.Substring((int)(index - 1), (int)count);
+                res = s.Substring(index - 1, count);
             }
 
-            return CS__t0;
+            return res;
         }
 
         public static string FloatToStr(double a)
         {
-            string obj = "";
-            obj = a.ToString(PABCSystem_implementation______.PABCSystem_implementation______.nfi);
-            return obj;
+            return a.ToString(PABCSystem_implementation______.PABCSystem_implementation______.nfi);
         }
 
         /// <summary>
@@ -125,20 +114,20 @@ namespace PABCSystem
         /// </summary>
         public static bool TryStrToFloat(string s, ref double value)
         {
-            bool CS__t2;
+            bool res;
             try
             {
-                CS__t2 = true;
-                value = (double)Convert.ToDouble((string)s, (IFormatProvider)PABCSystem_implementation______.PABCSystem_implementation______.nfi);
+                res = true;
+                value = Convert.ToDouble(s, PABCSystem_implementation______.PABCSystem_implementation______.nfi);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 value = 0.0;
-                CS__t2 = false;
+                res = false;
             }
 
-            return CS__t2;
+            return res;
         }
 
         /// <summary>
@@ -159,10 +148,10 @@ namespace PABCSystem
         public static object RuntimeInitialize(byte kind, object variable)
         {
             object obj = default(object);
-            switch ((int)kind)
+            switch (kind)
             {
                 case 1:
-                    variable.GetType().InvokeMember("$Init$", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public, (Binder)null, variable, (object[])null);
+                    variable.GetType().InvokeMember("$Init$", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public, null, variable, null);
                     obj = variable;
                     break;
                 case 2:
@@ -190,10 +179,8 @@ namespace PABCSystem
 
         public static string _ObjectToString(object o)
         {
-            string obj = "";
             // The formatting starts at depth 0.
-            obj = PABCSystem_implementation______.PABCSystem_implementation______.StructuredObjectToString(o, 0);
-            return obj;
+            return PABCSystem_implementation______.PABCSystem_implementation______.StructuredObjectToString(o, 0);
         }
     }
 }
