@@ -174,9 +174,7 @@ namespace PABCSystem
 			// range. Types not listed below, such as double or string, also pass.
 			if (low_bound != null && upper_bound != null && elem is System.IComparable)
 			{
-				object sys_object = elem;
-				
-				System.IComparable scomp = sys_object as System.IComparable;
+				System.IComparable scomp = elem as System.IComparable;
 				
 				switch (System.Type.GetTypeCode(elem.GetType()))
 				{
@@ -275,8 +273,6 @@ namespace PABCSystem
 		
 		public void IncludeElement(object elem)
 		{
-			Diapason di = new Diapason();
-			
 			if (elem == null)
 				return ;
 			
@@ -297,13 +293,13 @@ namespace PABCSystem
 			}
 			else
 			{
-				di = (Diapason) elem;
+				Diapason di = (Diapason) elem;
 				// A Diapason built from ints leaves clow null, which selects the integer range. A
 				// range with low above high adds nothing.
 				if (di.clow == null)
 				{
-					int l = (int)di.high;
-					for (int i = (int)di.low; i <= l; i++)
+					int l = di.high;
+					for (int i = di.low; i <= l; i++)
 					{
 						ht[i] = i;
 						// The explicit break ends the loop before the counter wraps. With high =
@@ -407,17 +403,14 @@ namespace PABCSystem
 		
 		public System.Collections.IEnumerator GetEnumerator()
 		{
-			System.Collections.IEnumerator enmr;
-			enmr = ht.Keys.GetEnumerator();
-			return enmr;
+			return ht.Keys.GetEnumerator();
 		}
 		
 		public override string ToString()
 		{
 			bool sorted = true;
 			string s = "";
-			System.Collections.IEnumerator enmr;
-			enmr = this.GetEnumerator();
+			System.Collections.IEnumerator enmr = this.GetEnumerator();
 			System.Collections.ArrayList litems = new System.Collections.ArrayList();
 			System.Type tp = typeof( System.Object);
 			bool notfirst = false;
@@ -425,7 +418,7 @@ namespace PABCSystem
 			{
 				if (!(enmr.Current is System.IComparable))
 				{
-					s = s + "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enmr.Current) + "";
+					s = s + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enmr.Current);
 					notfirst = true;
 				}
 				else
@@ -469,7 +462,7 @@ namespace PABCSystem
 				// item gets a leading comma.
 				if (!notfirst)
 				{
-					s = s + "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(litems[0]) + "";
+					s = s + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(litems[0]);
 				}
 				else
 					k = 0;
@@ -524,9 +517,7 @@ namespace PABCSystem
 		
 		public override string ToString()
 		{
-			string res = "";
-			res = "file";
-			return res;
+			return "file";
 		}
 		static BinaryFile()
 		{

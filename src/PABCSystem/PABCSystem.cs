@@ -83,7 +83,7 @@ namespace PABCSystem
         {
             TypedSet res = s1.CloneSet();
             IEnumerator enmr = s2.ht.GetEnumerator();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
                 if (s1.Contains(((IDictionaryEnumerator)enmr).Key))
                     res.ht.Remove(((IDictionaryEnumerator)enmr).Key);
@@ -100,16 +100,16 @@ namespace PABCSystem
         {
             IEnumerator enmr = s2.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s1.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s1.Contains(((IDictionaryEnumerator)enmr).Key))
                     return false;
             }
             enmr = s1.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s2.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s2.Contains(((IDictionaryEnumerator)enmr).Key))
                     return true;
             }
             return false;
@@ -123,9 +123,9 @@ namespace PABCSystem
         {
             IEnumerator enmr = s2.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s1.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s1.Contains(((IDictionaryEnumerator)enmr).Key))
                     return false;
             }
             return true;
@@ -139,16 +139,16 @@ namespace PABCSystem
         {
             IEnumerator enmr = s1.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s2.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s2.Contains(((IDictionaryEnumerator)enmr).Key))
                     return false;
             }
             enmr = s2.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s1.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s1.Contains(((IDictionaryEnumerator)enmr).Key))
                     return true;
             }
             return false;
@@ -163,9 +163,9 @@ namespace PABCSystem
         {
             IEnumerator enmr = s1.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
-                if (!s2.Contains((object)((IDictionaryEnumerator)enmr).Key))
+                if (!s2.Contains(((IDictionaryEnumerator)enmr).Key))
                     return false;
             }
             return true;
@@ -181,24 +181,24 @@ namespace PABCSystem
             if (s1.ht.Count != s2.ht.Count)
                 return false;
             IEnumerator enmr = s1.ht.GetEnumerator();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
                 bool containss1 = s1.Contains(((IDictionaryEnumerator)enmr).Key);
                 bool containss2 = s2.Contains(((IDictionaryEnumerator)enmr).Key);
-                if ((containss1 == true) && (containss2 == false))
+                if (containss1 && !containss2)
                     return false;
-                if ((containss1 == false) && (containss2 == true))
+                if (!containss1 && containss2)
                     return false;
             }
             enmr = s2.ht.GetEnumerator();
             enmr.Reset();
-            while (enmr.MoveNext() == true)
+            while (enmr.MoveNext())
             {
                 bool containss1 = s1.Contains(((IDictionaryEnumerator)enmr).Key);
                 bool containss2 = s2.Contains(((IDictionaryEnumerator)enmr).Key);
-                if ((containss2 == true) && (containss1 == false))
+                if (containss2 && !containss1)
                     return false;
-                if ((containss2 == false) && (containss1 == true))
+                if (!containss2 && containss1)
                     return false;
             }
             return true;
@@ -226,8 +226,7 @@ namespace PABCSystem
         [DebuggerStepThrough]
         public static TypedSet CreateSet()
         {
-            TypedSet res = new TypedSet();
-            return res;
+            return new TypedSet();
         }
 
         /// <summary>
