@@ -934,7 +934,7 @@ namespace SyntaxLexicalAnalyzers
 					Lexemes.Dequeue();
 					// Any operand that truncates to 0 counts as false, so not 0.5 is 1 and not 2
 					// is 0.
-					Result =  (uint) (byte) (PABCSystem.PABCSystem.Trunc(Factor())==0 ? 1 : 0);
+					Result = PABCSystem.PABCSystem.Trunc(Factor())==0 ? 1 : 0;
 					break;
 
 				case TLexemeType.ltBinNot: 
@@ -1037,22 +1037,22 @@ namespace SyntaxLexicalAnalyzers
 							// Comparisons yield 1 or 0, and equality allows a gap below 1e-7, so
 							// 0.1+0.2=0.3 yields 1. A chain works left to right on these results:
 							// 3>2>1 becomes 1>1, which is 0.
-							Result =  (uint) (byte) (System.Math.Abs(Result - this.MathExpr())<0.0000001 ? 1 : 0);
+							Result = System.Math.Abs(Result - this.MathExpr())<0.0000001 ? 1 : 0;
 							break;
 						case TLexemeType.ltLess : 
-							Result =  (uint) (byte) (Result < this.MathExpr() ? 1 : 0);
+							Result = Result < this.MathExpr() ? 1 : 0;
 							break;
 						case TLexemeType.ltGreater : 
-							Result =  (uint) (byte) (Result > this.MathExpr() ? 1 : 0);
+							Result = Result > this.MathExpr() ? 1 : 0;
 							break;
 						case TLexemeType.ltLessOrEqual : 
-							Result =  (uint) (byte) (!(Result > this.MathExpr()) ? 1 : 0);
+							Result = !(Result > this.MathExpr()) ? 1 : 0;
 							break;
 						case TLexemeType.ltGreaterOrEqual : 
-							Result =  (uint) (byte) (!(Result < this.MathExpr()) ? 1 : 0);
+							Result = !(Result < this.MathExpr()) ? 1 : 0;
 							break;
 						case TLexemeType.ltNotEqual : 
-							Result =  (uint) (byte) (!(System.Math.Abs(Result - this.MathExpr())<0.0000001) ? 1 : 0);
+							Result = !(System.Math.Abs(Result - this.MathExpr())<0.0000001) ? 1 : 0;
 							break;
 					}
 				
@@ -1063,13 +1063,13 @@ namespace SyntaxLexicalAnalyzers
 		public double Calc(string InputString, System.Collections.Generic.SortedDictionary<string, double> InputIndentifiers)
 		{
 			double res;
-			TLexicalAnalyzer te = new TLexicalAnalyzer();
-			te._ctor();
+			TLexicalAnalyzer LexicalAnalyzer = new TLexicalAnalyzer();
+			LexicalAnalyzer._ctor();
 			
 			// The caller's dictionary is held by reference, not copied.
 			this.Indentifiers = InputIndentifiers;
 			this.Lexemes = new System.Collections.Generic.Queue<TLexeme>();
-			te.ExtractLexemes(InputString, this.Lexemes);
+			LexicalAnalyzer.ExtractLexemes(InputString, this.Lexemes);
 			
 			res = this.Expr();
 			

@@ -52,12 +52,12 @@ namespace SyntaxLexicalAnalyzers
                 case '/': PutLexeme(TLexemeType.ltSlash, Pos, ""); Pos++; break;
                 // Pos < StrLength makes sure a second character exists. "<=" and "<>" are tried
                 // before the single "<", so "a<>b" gives one ltNotEqual, not "<" followed by ">".
-                case '<': if ((Pos < StrLength) && (Str[Pos + 1 - 1] == '='))
+                case '<': if ((Pos < StrLength) && (Str[Pos] == '='))
                     {
                         PutLexeme(TLexemeType.ltLessOrEqual, Pos, "");
                         Pos += 2;
                     }
-                else if ((Pos < StrLength) && (Str[Pos + 1 - 1] == '>'))
+                else if ((Pos < StrLength) && (Str[Pos] == '>'))
                     {
                         PutLexeme(TLexemeType.ltNotEqual, Pos, "");
                         Pos += 2;
@@ -69,7 +69,7 @@ namespace SyntaxLexicalAnalyzers
                     }
                     break;
                 case '=': PutLexeme(TLexemeType.ltEqual, Pos, ""); Pos++; break;
-                case '>': if ((Pos < StrLength) && (Str[Pos + 1 - 1] == '='))
+                case '>': if ((Pos < StrLength) && (Str[Pos] == '='))
                     {
                         PutLexeme(TLexemeType.ltGreaterOrEqual, Pos, "");
                         Pos += 2;
