@@ -611,7 +611,7 @@ namespace PABCSystem
 		
 		public virtual void read(ref char x)
 		{
-			x = System.Convert.ToChar(PABCSystem.CurrentIOSystem.read_symbol());
+			x = PABCSystem.CurrentIOSystem.read_symbol();
 		}
 		
 		public virtual void read(ref string x)
@@ -620,11 +620,11 @@ namespace PABCSystem
 			{
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				char cc = read_symbol();
-				if ((int)cc != '\r' && (int)cc != '\n')
+				if (cc != '\r' && cc != '\n')
 				{
 					sb.Append(cc);
 				}
-				while (!((int)cc == '\r' || (int)cc == '\n'))
+				while (!(cc == '\r' || cc == '\n'))
 				{
 					cc = read_symbol();
 					sb.Append(cc);
@@ -638,10 +638,10 @@ namespace PABCSystem
 				char cc = (char) peek();
 				// Reading stops before CR or LF and leaves it unread, so a following readln still
 				// finds the line end.
-				while (!((int)cc == '\r' || (int)cc == '\n'))
+				while (!(cc == '\r' || cc == '\n'))
 				{
 					cc = read_symbol();
-					if ((int)cc != '\r' && (int)cc != '\n')
+					if (cc != '\r' && cc != '\n')
 					{
 						sb.Append(cc);
 					}
@@ -753,7 +753,7 @@ namespace PABCSystem
 		
 		public virtual void readln()
 		{
-			while (!((int)PABCSystem.CurrentIOSystem.read_symbol() == '\n'));
+			while (PABCSystem.CurrentIOSystem.read_symbol() != '\n');
 		}
 		
 		public virtual void write(object obj)
