@@ -87,9 +87,8 @@ namespace MainFormUnit
         /// </summary>
         internal void MainForm_Load(object sender, EventArgs e)
         {
-            var f = this;
-            f.Left = Screen.PrimaryScreen.Bounds.Width / 2 - f.Width / 2;
-            f.Top = Screen.PrimaryScreen.Bounds.Height / 2 - f.Height / 2;
+            Left = Screen.PrimaryScreen.Bounds.Width / 2 - Width / 2;
+            Top = Screen.PrimaryScreen.Bounds.Height / 2 - Height / 2;
             MainFormUnit_implementation______.MainFormUnit_implementation______.Identifiers = new DataTable();
             var column1 = MainFormUnit_implementation______.MainFormUnit_implementation______.Identifiers.Columns.Add("Имя переменной");
             var column2 = MainFormUnit_implementation______.MainFormUnit_implementation______.Identifiers.Columns.Add("Значение");
