@@ -10,7 +10,7 @@ namespace ExpressionEvaluation
 {
 	public class Program
 	{
-		public static bool m = false;
+		public static bool initialized = false;
 		
 			
 		[STAThread]
@@ -21,7 +21,7 @@ namespace ExpressionEvaluation
 		Main1();
 		RunMainForm();
 		// This runs only after Application.Run returns, that is after the main form has closed.
-		PABCSystem_implementation______.PABCSystem_implementation______.at();
+		PABCSystem_implementation______.PABCSystem_implementation______.FinalizeModule();
 		}
 		
 		public static void RunMainForm()
@@ -32,14 +32,14 @@ namespace ExpressionEvaluation
 		}
 		
 		public static void Run()
-		{		if (m == false)
+		{		if (!initialized)
 			{
 			// The flag makes this set-up run only once, even if Run is called again.
-			m = true;
+			initialized = true;
 			PABCSystem.PABCSystem.IsConsoleApplication = true;
 			PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
 			PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
-			PABCSystem_implementation______.PABCSystem_implementation______.ar();
+			PABCSystem_implementation______.PABCSystem_implementation______.InitModule();
 			}
 		
 		}

@@ -21,7 +21,7 @@ namespace PABCSystem_implementation______
         /// <summary>
         /// Called by Program.Run before the main form is shown.
         /// </summary>
-        public static void ar()
+        public static void InitModule()
         {
             nfi = new NumberFormatInfo();
             nfi.NumberDecimalSeparator = ".";
@@ -33,7 +33,7 @@ namespace PABCSystem_implementation______
         /// <summary>
         /// Called by Program.Main after the main form has closed.
         /// </summary>
-        public static void at()
+        public static void FinalizeModule()
         {
             PABCSystem.PABCSystem.__FinalizeModule__();
         }
