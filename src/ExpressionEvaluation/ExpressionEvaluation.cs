@@ -894,8 +894,7 @@ namespace SyntaxLexicalAnalyzers
 					break;
 				
 				case TLexemeType.ltNumber: 
-					string s;
-					s = Lexemes.Dequeue().Lexeme;
+					string s = Lexemes.Dequeue().Lexeme;
 					// Both '.' and ',' are accepted as the decimal point. Whichever is the current
 					// separator, the other is rewritten to it, so "1,5" and "1.5" both give 1.5.
 					if (SyntaxLexicalAnalyzers_implementation______.SyntaxLexicalAnalyzers_implementation______.DecimalSeparator == '.')

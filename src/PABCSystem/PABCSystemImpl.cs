@@ -80,21 +80,21 @@ namespace PABCSystem
         public static string Copy(string s, int index, int count)
         {
             string res = "";
-            if ((index < 1))
+            if (index < 1)
             {
                 index = 1;
             }
 
-            if (((index > s.Length) || (count <= 0)))
+            if (index > s.Length || count <= 0)
             {
                 res = "";
             }
 
             else
             {
-                if (((index + count) - 1) > s.Length)
+                if (index + count - 1 > s.Length)
                 {
-                    count = (s.Length - index) + 1;
+                    count = s.Length - index + 1;
                 }
 
                 res = s.Substring(index - 1, count);
@@ -147,7 +147,7 @@ namespace PABCSystem
         /// </summary>
         public static object RuntimeInitialize(byte kind, object variable)
         {
-            object obj = default(object);
+            object obj = null;
             switch (kind)
             {
                 case 1:

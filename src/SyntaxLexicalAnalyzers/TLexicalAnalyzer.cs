@@ -113,8 +113,7 @@ namespace SyntaxLexicalAnalyzers
         /// </summary>
         internal void ExtractNumber()
         {
-            int oldPos;
-            oldPos = Pos;
+            int oldPos = Pos;
             do
             {
                 Pos++;
@@ -140,8 +139,7 @@ namespace SyntaxLexicalAnalyzers
             // sign.
             if ((Pos <= StrLength) && ((PABCSystem.PABCSystem.UpCase(Str[Pos - 1]) == 'E')))
             {
-                int pe;
-                pe = Pos;
+                int pe = Pos;
                 Pos++;
                 if (Pos > StrLength)
                 {
